@@ -14,7 +14,6 @@ using VideoOS.Platform.Background;
 using VideoOS.Platform.Client;
 using ZalmeMex.Client;
 using VideoOS.Platform.Data;
-using VideoOS.Platform.Live;
 
 namespace ZalmeMex
 {
@@ -128,6 +127,7 @@ namespace ZalmeMex
                 _viewItemPlugin.Add(_objZalmeMex.GetDisplayPluginInstance());
                 
                 _workSpaceSidePanelPlugins.Add(_objConditionSidePanel);
+                _workSpaceToolbarPlugins.Add(_objRealtimeToolbar);
                 _workSpaceToolbarPlugins.Add(_objHistoryToolbar);
 
                 // Condition changes in the side panel are pushed straight to the display control.

@@ -139,7 +139,6 @@ namespace ZalmeMex.Conditions
             // 
             this.endDateTimePicker.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.endDateTimePicker.CalendarMonthBackground = System.Drawing.Color.Transparent;
             this.endDateTimePicker.CalendarTitleBackColor = System.Drawing.Color.Transparent;
             this.endDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.endDateTimePicker.Location = new System.Drawing.Point(85, 185);
@@ -161,7 +160,6 @@ namespace ZalmeMex.Conditions
             // 
             this.startDateTimePicker.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.startDateTimePicker.CalendarMonthBackground = System.Drawing.Color.Transparent;
             this.startDateTimePicker.CalendarTitleBackColor = System.Drawing.Color.Transparent;
             this.startDateTimePicker.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.startDateTimePicker.Location = new System.Drawing.Point(85, 154);

@@ -1,6 +1,5 @@
 using DHPeopleCounting;
 using ZalmeMex.Data;
-using ZalmeMex.Login;
 using ZalmeMex.Resources;
 using ZalmeMex.Tab;
 using System;
@@ -522,11 +521,10 @@ namespace ZalmeMex.Conditions
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"), dataPoint.OutsideSubtotal));
 
                                         var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"))).FirstOrDefault();
-                                        // Enter is derived from the stored exit value minus this
-                                        // subtotal. For example, iExit 12 and OutsideSubtotal 5
-                                        // give iEnter 7. This relies on iExit having been filled
-                                        // on an earlier pass for the same bucket.
-                                        temp.iEnter = temp.iExit - dataPoint.OutsideSubtotal;
+                                        // With the first pass switched off, the bucket holds the
+                                        // camera's count of people who stayed at least the
+                                        // residence time.
+                                        temp.iEnter = dataPoint.OutsideSubtotal;
                                     }
                                     else if ((string)ReportTypeComboBox.SelectedItem == MonthlyReport)
                                     {
@@ -535,7 +533,7 @@ namespace ZalmeMex.Conditions
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"), dataPoint.OutsideSubtotal));
 
                                         var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))).FirstOrDefault();
-                                        temp.iEnter = temp.iExit - dataPoint.OutsideSubtotal;
+                                        temp.iEnter = dataPoint.OutsideSubtotal;
                                     }
                                 }
                             }
@@ -623,7 +621,7 @@ namespace ZalmeMex.Conditions
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"), dataPoint.OutsideSubtotal));
                                         var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"))).FirstOrDefault();
 
-                                        temp.iEnter = temp.iExit - dataPoint.OutsideSubtotal;
+                                        temp.iEnter = dataPoint.OutsideSubtotal;
                                     }
                                     else if ((string)ReportTypeComboBox.SelectedItem == MonthlyReport)
                                     {
@@ -632,7 +630,7 @@ namespace ZalmeMex.Conditions
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"), dataPoint.OutsideSubtotal));
                                         var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))).FirstOrDefault();
 
-                                        temp.iEnter = temp.iExit - dataPoint.OutsideSubtotal;
+                                        temp.iEnter = dataPoint.OutsideSubtotal;
                                     }
                                 }
                             }
@@ -798,7 +796,7 @@ namespace ZalmeMex.Conditions
         /// <param name="enumCurTab">当前视图窗口类型</param>
         public void fnHandleTabChangedEvent(SetViewItemBackgroundColorWorkSpaceToolbarPluginInstance.CurrentTab enumCurTab)
         {
-            if (enumCurTab == SetViewItemBackgroundColorWorkSpaceToolbarPluginInstance.CurrentTab.RecordHistory)
+            if (enumCurTab == SetViewItemBackgroundColorWorkSpaceToolbarPluginInstance.CurrentTab.Realtime)
             {
                 // The flag skips re-running hide/show when the panel is already in the wanted
                 // state.
@@ -1398,6 +1396,7 @@ namespace ZalmeMex.Conditions
         {
             //更新相关数据
             UpdateConditionsParam();
+            OnAlarm();
         }
 
         /// <summary>
