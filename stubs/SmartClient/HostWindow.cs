@@ -35,7 +35,7 @@ namespace SmartClient
             {
                 WorkSpaceToolbarPluginInstance instance = plugin.GenerateWorkSpaceToolbarPluginInstance();
                 instance.Init(null);
-                Button button = new Button { Text = instance.Title, Name = instance.Title.Trim(), AutoSize = true };
+                Button button = new Button { Text = instance.Title, AutoSize = true };
                 button.Click += (sender, e) => instance.Activate();
                 toolbar.Controls.Add(button);
                 _lstToolbarInstances.Add(instance);

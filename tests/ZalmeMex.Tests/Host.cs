@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SmartClient;
+using VideoOS.Platform;
+using ZalmeMex.Conditions;
+using ZalmeMex.Display;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZalmeMex.Tests
+{
+    /// <summary>
+    /// Starts the plug-in on a site as the host example does, with its camera and event-server
+    /// stand-ins, and drives its controls as a user does.
+    /// </summary>
+    internal sealed class Host : IDisposable
+    {
+        public readonly ZalmeMexDefinition Definition = new ZalmeMexDefinition();
+        public readonly HostWindow Window;
+        private readonly CameraStandIn _objCamera;
+        private readonly EventServerStandIn _objEventServer;
+
+        public Host(string szGroups, DateTime startTime)
+        {
+            Site site = Site.Parse("<Site>" + szGroups + "</Site>", startTime);
+            EnvironmentManager.Instance.EnvironmentType = EnvironmentType.SmartClient;
+            Definition.Init();
+            _objCamera = new CameraStandIn(site);
+            _objEventServer = new EventServerStandIn(site);
+            Window = new HostWindow(Definition);
+            Window.Show();
+        }
+
+        public SCWorkSpaceSidePanelUserControl SidePanel
+        {
+            get { return Definition._objConditionSidePanel.GetSCWorkSpaceSidePanelUserControlInstance(); }
+        }
+
+        public DisplayUserControl Display
+        {
+            get { return Definition._objZalmeMex.GetDisplayPluginInstance().GetDisplayManagerInstance().GetDisplayUserControlInstance(); }
+        }
+
+        public static T Get<T>(Control control, string szName)
+        {
+            return (T)control.GetType().GetField(szName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+        }
+
+        public void Click(string szButton)
+        {
+            Get<Button>(SidePanel, szButton).PerformClick();
+        }
+
+        public void ClickTab(string szTitle)
+        {
+            Window.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == szTitle).PerformClick();
+        }
+
+        public string[] Nodes(string szTreeView)
+        {
+            return Get<TreeView>(SidePanel, szTreeView).Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Camera, check the named cameras, OK
+        /// </summary>
+        public void SelectCameras(params string[] names)
+        {
+            Click("SelectCameraBtn");
+            foreach (TreeNode node in Get<TreeView>(SidePanel, "SelectCameraTreeView").Nodes)
+            {
+                node.Checked = names.Contains(node.Text);
+            }
+            Click("SelectedBtn");
+        }
+
+        /// <summary>
+        /// Sets the range and the combo boxes by index (-1 leaves one as it is), then Search
+        /// </summary>
+        public void Search(DateTime start, DateTime end, int iRule = -1, int iReport = -1, int iStatistics = -1)
+        {
+            Get<DateTimePicker>(SidePanel, "startDateTimePicker").Value = start;
+            Get<DateTimePicker>(SidePanel, "endDateTimePicker").Value = end;
+            foreach (var combo in new[] { Tuple.Create("StatisticsTypeComboBox", iStatistics), Tuple.Create("ruleTypeCbx", iRule), Tuple.Create("ReportTypeComboBox", iReport) })
+            {
+                if (combo.Item2 >= 0)
+                {
+                    Get<ComboBox>(SidePanel, combo.Item1).SelectedIndex = combo.Item2;
+                }
+            }
+            Click("SearchBtn");
+        }
+
+        /// <summary>
+        /// The display's list: the header, then each row
+        /// </summary>
+        public string[][] Table(string szListView)
+        {
+            ListView listView = Get<ListView>(Display, szListView);
+            return new[] { listView.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray() }
+                .Concat(listView.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()))
+                .ToArray();
+        }
+
+        public static Item Camera(string szName)
+        {
+            return Find(Configuration.Instance.GetItems(ItemHierarchy.SystemDefined).ToArray(), szName);
+        }
+
+        private static Item Find(Item[] items, string szName)
+        {
+            return items.Select(i => i.Name == szName ? i : Find(i.GetChildren().ToArray(), szName)).FirstOrDefault(i => i != null);
+        }
+
+        public void Dispose()
+        {
+            Window.Close();
+            _objCamera.Close();
+            _objEventServer.Close();
+        }
+    }
+}
