@@ -88,36 +88,60 @@ namespace VideoOS.Platform.Messaging
     /// </summary>
     public class MessageCommunication
     {
-        private readonly List<KeyValuePair<string, MessageReceiver>> _lstFilters = new List<KeyValuePair<string, MessageReceiver>>();
+        private readonly MessageReceivers _objFilters = new MessageReceivers();
 
         public object RegisterCommunicationFilter(MessageReceiver receiver, CommunicationIdFilter filter, object related, EndPointType endPointType)
         {
-            var registration = new KeyValuePair<string, MessageReceiver>(filter.MessageId, receiver);
-            lock (_lstFilters)
-            {
-                _lstFilters.Add(registration);
-            }
-            return registration;
+            return _objFilters.Register(filter, receiver);
         }
 
         public void UnRegisterCommunicationFilter(object registration)
         {
-            lock (_lstFilters)
-            {
-                _lstFilters.Remove((KeyValuePair<string, MessageReceiver>)registration);
-            }
+            _objFilters.UnRegister(registration);
         }
 
         public void TransmitMessage(Message message)
         {
-            List<MessageReceiver> lstReceivers;
-            lock (_lstFilters)
+            _objFilters.Send(message, null, null);
+        }
+    }
+
+    /// <summary>
+    /// Receivers by message id: a message is handed at once, on the caller's thread, to each one
+    /// registered for its id.
+    /// </summary>
+    internal class MessageReceivers
+    {
+        private readonly List<KeyValuePair<string, MessageReceiver>> _lstReceivers = new List<KeyValuePair<string, MessageReceiver>>();
+
+        public object Register(MessageIdFilter filter, MessageReceiver receiver)
+        {
+            var registration = new KeyValuePair<string, MessageReceiver>(filter.MessageId, receiver);
+            lock (_lstReceivers)
             {
-                lstReceivers = _lstFilters.Where(f => f.Key == message.MessageId).Select(f => f.Value).ToList();
+                _lstReceivers.Add(registration);
+            }
+            return registration;
+        }
+
+        public void UnRegister(object registration)
+        {
+            lock (_lstReceivers)
+            {
+                _lstReceivers.Remove((KeyValuePair<string, MessageReceiver>)registration);
+            }
+        }
+
+        public void Send(Message message, FQID destination, FQID sender)
+        {
+            List<MessageReceiver> lstReceivers;
+            lock (_lstReceivers)
+            {
+                lstReceivers = _lstReceivers.Where(r => r.Key == message.MessageId).Select(r => r.Value).ToList();
             }
             foreach (MessageReceiver receiver in lstReceivers)
             {
-                receiver(message, null, null);
+                receiver(message, destination, sender);
             }
         }
     }

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using VideoOS.Platform.Admin;
@@ -54,7 +53,7 @@ namespace VideoOS.Platform
     public class EnvironmentManager
     {
         private static readonly EnvironmentManager _objInstance = new EnvironmentManager();
-        private readonly List<KeyValuePair<string, MessageReceiver>> _lstReceivers = new List<KeyValuePair<string, MessageReceiver>>();
+        private readonly MessageReceivers _objReceivers = new MessageReceivers();
 
         public static EnvironmentManager Instance
         {
@@ -77,20 +76,12 @@ namespace VideoOS.Platform
 
         public object RegisterReceiver(MessageReceiver receiver, MessageIdFilter filter)
         {
-            var registration = new KeyValuePair<string, MessageReceiver>(filter.MessageId, receiver);
-            lock (_lstReceivers)
-            {
-                _lstReceivers.Add(registration);
-            }
-            return registration;
+            return _objReceivers.Register(filter, receiver);
         }
 
         public void UnRegisterReceiver(object registration)
         {
-            lock (_lstReceivers)
-            {
-                _lstReceivers.Remove((KeyValuePair<string, MessageReceiver>)registration);
-            }
+            _objReceivers.UnRegister(registration);
         }
 
         public void SendMessage(Message message)
@@ -105,15 +96,7 @@ namespace VideoOS.Platform
 
         public void SendMessage(Message message, FQID destination, FQID sender)
         {
-            List<MessageReceiver> lstReceivers;
-            lock (_lstReceivers)
-            {
-                lstReceivers = _lstReceivers.Where(r => r.Key == message.MessageId).Select(r => r.Value).ToList();
-            }
-            foreach (MessageReceiver receiver in lstReceivers)
-            {
-                receiver(message, destination, sender);
-            }
+            _objReceivers.Send(message, destination, sender);
         }
     }
 
