@@ -74,13 +74,13 @@ namespace SmartClient
             DateTime first = bDay ? startTime.Date.AddHours(startTime.Hour) : startTime.Date;
             TimeSpan step = bDay ? TimeSpan.FromHours(1) : TimeSpan.FromDays(1);
             int iCount = bDay ? (int)(endTime - startTime).TotalHours + 1 : (endTime - startTime).Days + 1;
+            bool bLine = szRuleType == "NumberStat";
 
             Queue<XElement> points = new Queue<XElement>();
             for (int i = 0; i < iCount; i++)
             {
                 DateTime from = first.AddTicks(step.Ticks * i);
                 List<Site.Record> records = _objSite.Records.Where(r => r.Camera.FQID.Equals(camera) && r.Time >= from && r.Time < from + step && r.Time <= DateTime.Now).ToList();
-                bool bLine = szRuleType == "NumberStat";
                 points.Enqueue(new XElement(_pc + "ResultList",
                     new XElement(_pc + "DateTime", XmlConvert.ToString(from.ToUniversalTime(), XmlDateTimeSerializationMode.Utc)),
                     new XElement(_pc + "InsideSubtotal", records.Sum(r => r.iIn)),

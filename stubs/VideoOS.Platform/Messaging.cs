@@ -45,8 +45,6 @@ namespace VideoOS.Platform.Messaging
 
     public enum EndPointType
     {
-        Client,
-        Server,
         RecorderSender
     }
 

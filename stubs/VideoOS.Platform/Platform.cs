@@ -42,7 +42,6 @@ namespace VideoOS.Platform
     public enum EnvironmentType
     {
         SmartClient,
-        Administration,
         Service
     }
 
@@ -115,7 +114,6 @@ namespace VideoOS.Platform
     public enum FolderType
     {
         No,
-        SystemDefined,
         UserDefined
     }
 
@@ -183,8 +181,7 @@ namespace VideoOS.Platform
 
     public enum ItemHierarchy
     {
-        SystemDefined,
-        UserDefined
+        SystemDefined
     }
 
     /// <summary>
