@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using SmartClient;
 using VideoOS.Platform;
@@ -102,6 +104,35 @@ namespace ZalmeMex.Tests
             return new[] { listView.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray() }
                 .Concat(listView.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()))
                 .ToArray();
+        }
+
+        /// <summary>
+        /// Name of the list in front at the display's centre: the one the user sees
+        /// </summary>
+        public string ShownList()
+        {
+            return Display.GetChildAtPoint(new Point(Display.Width / 2, Display.Height / 2), GetChildAtPointSkip.Invisible).Name;
+        }
+
+        /// <summary>
+        /// Dark pixels on the screen inside the list's header row, once pending paints are done
+        /// </summary>
+        public int HeaderInk(string szListView)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            ListView listView = Get<ListView>(Display, szListView);
+            using (Bitmap header = new Bitmap(listView.Width - 8, 12))
+            {
+                using (Graphics graphics = Graphics.FromImage(header))
+                {
+                    graphics.CopyFromScreen(listView.PointToScreen(new Point(4, 2)), Point.Empty, header.Size);
+                }
+                return Enumerable.Range(0, header.Width * header.Height).Count(i => header.GetPixel(i % header.Width, i / header.Width).R < 200);
+            }
         }
 
         public static Item Camera(string szName)

@@ -85,14 +85,27 @@ namespace ZalmeMex.Tests
                 host.ClickTab(ZalmeMexDefinition.g_szRealtimeTabName);
                 Assert.False(Host.Get<Panel>(host.SidePanel, "ReportTypePanel").Visible);
                 Assert.False(Host.Get<Button>(host.SidePanel, "SearchBtn").Visible);
-                Assert.True(Host.Get<ListView>(host.Display, "RealtimeListView").Visible);
-                Assert.False(Host.Get<ListView>(host.Display, "HistoryListView").Visible);
+                Assert.Equal("RealtimeListView", host.ShownList());
 
                 host.ClickTab(ZalmeMexDefinition.g_szHistoryTabName);
                 Assert.True(Host.Get<Panel>(host.SidePanel, "ReportTypePanel").Visible);
                 Assert.True(Host.Get<Button>(host.SidePanel, "SearchBtn").Visible);
-                Assert.False(Host.Get<ListView>(host.Display, "RealtimeListView").Visible);
-                Assert.True(Host.Get<ListView>(host.Display, "HistoryListView").Visible);
+                Assert.Equal("HistoryListView", host.ShownList());
+            }
+        }
+
+        [Fact]
+        public void HistoryTableRebuiltByCamerasChosenInRealTimeKeepsItsHeaderOnScreen()
+        {
+            using (Host host = new Host(_szTwoCameras, DateTime.Now))
+            {
+                host.SelectCameras("North");
+                host.ClickTab(ZalmeMexDefinition.g_szRealtimeTabName);
+                host.SelectCameras("North", "South");
+                host.ClickTab(ZalmeMexDefinition.g_szHistoryTabName);
+
+                Assert.Equal(new[] { "Time", "North", "South" }, host.Table("HistoryListView")[0]);
+                Assert.NotEqual(0, host.HeaderInk("HistoryListView"));
             }
         }
 

@@ -64,7 +64,6 @@ namespace ZalmeMex.Display
             this.RealtimeListView.Name = "RealtimeListView";
             this.RealtimeListView.TabIndex = 2;
             this.RealtimeListView.View = System.Windows.Forms.View.Details;
-            this.RealtimeListView.Visible = false;
             // 
             // CameraColumnHeader
             // 

@@ -75,9 +75,9 @@ namespace ZalmeMex.Display
         {
             RunOnUiThread(() =>
             {
+                // The lists stay visible and swap by z-order: a list whose columns are rebuilt while hidden loses its header under Mono.
                 bool bRealtime = enumCurTab == SetViewItemBackgroundColorWorkSpaceToolbarPluginInstance.CurrentTab.Realtime;
-                RealtimeListView.Visible = bRealtime;
-                HistoryListView.Visible = !bRealtime;
+                (bRealtime ? RealtimeListView : HistoryListView).BringToFront();
             });
         }
 
