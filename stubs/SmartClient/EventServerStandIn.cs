@@ -1,10 +1,12 @@
 // Host example: stands in for the event server, which can't be had here. Every record of the site
 // is a PeopleCounting event of its camera; one due after the start is logged and transmitted as
-// an alarm when its time comes.
+// an alarm when its time comes. It also stands in for the counting service's chat replies: each
+// chat response of the site due after the start goes through the chat stand-in when its time comes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Chat.Client;
 using VideoOS.Platform;
 using VideoOS.Platform.Data;
 using VideoOS.Platform.Messaging;
@@ -17,6 +19,7 @@ namespace SmartClient
     public class EventServerStandIn
     {
         private readonly List<Site.Record> _lstPending;
+        private readonly List<Site.ChatResponse> _lstPendingChats;
         private readonly Timer _objTimer = new Timer { Interval = 1000 };
 
         public EventServerStandIn(Site site)
@@ -30,6 +33,7 @@ namespace SmartClient
                 Log(record);
             }
             _lstPending = site.Records.Where(r => r.Time > DateTime.Now).ToList();
+            _lstPendingChats = site.ChatResponses.Where(c => c.Time > DateTime.Now).ToList();
             MessageCommunicationManager.Start(EnvironmentManager.Instance.MasterSite.ServerId);
             _objTimer.Tick += fnHandleTimerTick;
             _objTimer.Start();
@@ -56,6 +60,11 @@ namespace SmartClient
                     }
                 };
                 MessageCommunicationManager.Get(EnvironmentManager.Instance.MasterSite.ServerId).TransmitMessage(new Message(MessageId.Server.NewAlarmIndication, alarm));
+            }
+            foreach (Site.ChatResponse chat in _lstPendingChats.Where(c => c.Time <= DateTime.Now).ToList())
+            {
+                _lstPendingChats.Remove(chat);
+                ChatClient.GetInstance().OnClickSend(new ChatData { szIp = chat.szFrom, szData = chat.szText, szType = "PeopleCounting_Response" });
             }
         }
 

@@ -1,6 +1,7 @@
 // Host example: stands in for the host's site, which can't be had here. It reads the site file
 // into the host's configuration and the configuration API stand-in, and keeps the cameras'
-// counting records for the camera and event-server stand-ins.
+// counting records and the counting service's chat responses for the camera and event-server
+// stand-ins.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,19 +26,41 @@ namespace SmartClient
             public int iStaySeconds;
         }
 
+        /// <summary>
+        /// A reply of the counting service, sent over the chat at a time
+        /// </summary>
+        public class ChatResponse
+        {
+            public DateTime Time;
+            public string szFrom;
+            public string szText;
+        }
+
         public List<Record> Records { get; } = new List<Record>();
 
+        public List<ChatResponse> ChatResponses { get; } = new List<ChatResponse>();
+
         /// <summary>
-        /// Groups hold cameras and groups; a record's time is an offset from startTime.
+        /// Groups hold cameras and groups; the time of a record or a chat response is an offset from startTime.
         /// </summary>
         public static Site Parse(string szXml, DateTime startTime)
         {
             Configuration.Instance.Clear();
             ConfigApiClient.ClearItems();
             Site site = new Site();
-            foreach (XElement group in XElement.Parse(szXml).Elements("Group"))
+            XElement siteElement = XElement.Parse(szXml);
+            foreach (XElement group in siteElement.Elements("Group"))
             {
                 site.AddGroup(group, null, "/CameraGroupFolder", startTime);
+            }
+            foreach (XElement chat in siteElement.Elements("Chat"))
+            {
+                site.ChatResponses.Add(new ChatResponse
+                {
+                    Time = startTime + TimeSpan.Parse((string)chat.Attribute("Time"), CultureInfo.InvariantCulture),
+                    szFrom = (string)chat.Attribute("From"),
+                    szText = (string)chat.Attribute("Text")
+                });
             }
             return site;
         }
