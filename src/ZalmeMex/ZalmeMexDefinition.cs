@@ -151,11 +151,22 @@ namespace ZalmeMex
         }
 
         /// <summary>
-        /// Only the lists are emptied; the event subscriptions made in Init and the instance fields
-        /// remain.
+        /// The lists are emptied and the event subscriptions made in Init are removed, so a later
+        /// Init makes them once again; the instance fields remain.
         /// </summary>
         public override void Close()
         {
+            if (_objZalmeMex != null)
+            {
+                _objConditionSidePanel.GetSCWorkSpaceSidePanelUserControlInstance().ConditionsChangedNotify -= _objZalmeMex.GetDisplayPluginInstance().GetDisplayManagerInstance().GetDisplayUserControlInstance().fnHandleConditionsParamChangedAlarm;
+                _objHistoryToolbar.GetSetViewItemBackgroundColorWorkSpaceToolbarPluginInstance().TabClickNotify -= _objZalmeMex.GetDisplayPluginInstance().GetDisplayManagerInstance().GetDisplayUserControlInstance().fnHandleTabChangedEvent;
+                _objRealtimeToolbar.GetSetViewItemBackgroundColorWorkSpaceToolbarPluginInstance().TabClickNotify -= _objZalmeMex.GetDisplayPluginInstance().GetDisplayManagerInstance().GetDisplayUserControlInstance().fnHandleTabChangedEvent;
+                _objHistoryToolbar.GetSetViewItemBackgroundColorWorkSpaceToolbarPluginInstance().TabClickNotify -= _objConditionSidePanel.GetSCWorkSpaceSidePanelUserControlInstance().fnHandleTabChangedEvent;
+                _objRealtimeToolbar.GetSetViewItemBackgroundColorWorkSpaceToolbarPluginInstance().TabClickNotify -= _objConditionSidePanel.GetSCWorkSpaceSidePanelUserControlInstance().fnHandleTabChangedEvent;
+                MilestoneDataInteraction.GetInstance().MilestoneAlarmNotify -= _objZalmeMex.GetDisplayPluginInstance().GetDisplayManagerInstance().GetDisplayUserControlInstance().fnHandleMilestoneAlarmCallBack;
+                MilestoneDataInteraction.GetInstance().ChatNotify -= _objZalmeMex.GetDisplayPluginInstance().GetDisplayManagerInstance().GetDisplayUserControlInstance().fnHandleMilestoneChatCallBack;
+            }
+
             _viewItemPlugin.Clear();
             _backgroundPlugins.Clear();
 

@@ -60,9 +60,9 @@ namespace SmartClient
         }
 
         /// <summary>
-        /// One point an hour (Day) or a day (Month) from the start's hour or date: the line rule
-        /// sums people in and out, the region rule the people in and those who stayed at least
-        /// MinStayTime.
+        /// One point an hour (Day) from the start's hour to the end's, or a day (Month) from the
+        /// start's date: the line rule sums people in and out, the region rule the people in and
+        /// those who stayed at least MinStayTime.
         /// </summary>
         private string StartSearch(XElement search, FQID camera)
         {
@@ -73,7 +73,7 @@ namespace SmartClient
             bool bDay = (string)search.Element(_pc + "ReportType") == "Day";
             DateTime first = bDay ? startTime.Date.AddHours(startTime.Hour) : startTime.Date;
             TimeSpan step = bDay ? TimeSpan.FromHours(1) : TimeSpan.FromDays(1);
-            int iCount = bDay ? (int)(endTime - startTime).TotalHours + 1 : (endTime - startTime).Days + 1;
+            int iCount = bDay ? (int)(endTime - first).TotalHours + 1 : (endTime - startTime).Days + 1;
             bool bLine = szRuleType == "NumberStat";
 
             Queue<XElement> points = new Queue<XElement>();

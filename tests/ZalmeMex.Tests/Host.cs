@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using SmartClient;
+using DHPeopleCounting;
 using VideoOS.Platform;
+using VideoOS.Platform.Messaging;
 using ZalmeMex.Conditions;
 using ZalmeMex.Display;
+using Message = VideoOS.Platform.Messaging.Message;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -23,6 +27,17 @@ namespace ZalmeMex.Tests
         public readonly HostWindow Window;
         private readonly CameraStandIn _objCamera;
         private readonly EventServerStandIn _objEventServer;
+        /// <summary>
+        /// Each held command's arguments: the message, its camera and its sender
+        /// </summary>
+        private readonly Queue<object[]> _queHeldCommands = new Queue<object[]>();
+        private readonly object _objReportReceiver;
+        private object _objHoldReceiver;
+
+        /// <summary>
+        /// People entered in each bucket of each camera, as each report of a search was sent
+        /// </summary>
+        public readonly List<int[][]> Reports = new List<int[][]>();
 
         public Host(string szGroups, DateTime startTime)
         {
@@ -33,6 +48,52 @@ namespace ZalmeMex.Tests
             _objEventServer = new EventServerStandIn(site);
             Window = new HostWindow(Definition);
             Window.Show();
+            _objReportReceiver = EnvironmentManager.Instance.RegisterReceiver((message, dest, source) =>
+            {
+                Reports.Add(((PeopleCountingDataAndParams)message.Data).peopleCountingData.Select(m => m.lstPeopleCountingData.Select(b => b.iEnter).ToArray()).ToArray());
+                return null;
+            }, new MessageIdFilter((string)typeof(PluginIntenalData).GetField("SearchPeopleCountData", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)));
+        }
+
+        /// <summary>
+        /// From here on the plug-in's driver commands wait, as on their way to real cameras, until
+        /// AnswerCommands; the reports are counted anew
+        /// </summary>
+        public void HoldCommands()
+        {
+            _objCamera.Close();
+            _objHoldReceiver = EnvironmentManager.Instance.RegisterReceiver((message, dest, source) =>
+            {
+                _queHeldCommands.Enqueue(new object[] { message, dest, source });
+                return null;
+            }, new MessageIdFilter("Control.DriverCommand"));
+            Reports.Clear();
+        }
+
+        /// <summary>
+        /// The cameras answer the waiting commands in the order they were sent, then those the
+        /// answers lead to; a reply that fnOwnReply gives is sent in the camera's place. Returns
+        /// how many were answered.
+        /// </summary>
+        public int AnswerCommands(Func<DriverCommandData, string> fnOwnReply = null)
+        {
+            MethodInfo answer = typeof(CameraStandIn).GetMethod("fnHandleDriverCommand", BindingFlags.NonPublic | BindingFlags.Instance);
+            int iCount = 0;
+            for (; _queHeldCommands.Count > 0; iCount++)
+            {
+                object[] command = _queHeldCommands.Dequeue();
+                DriverCommandData data = (DriverCommandData)((Message)command[0]).Data;
+                string szReply = fnOwnReply == null ? null : fnOwnReply(data);
+                if (szReply == null)
+                {
+                    answer.Invoke(_objCamera, command);
+                }
+                else
+                {
+                    EnvironmentManager.Instance.SendMessage(new Message("Control.DriverResponse", new DriverResponseData { Success = true, Response = szReply, SyncObject = data.SyncObject }));
+                }
+            }
+            return iCount;
         }
 
         public SCWorkSpaceSidePanelUserControl SidePanel
@@ -147,6 +208,11 @@ namespace ZalmeMex.Tests
 
         public void Dispose()
         {
+            EnvironmentManager.Instance.UnRegisterReceiver(_objReportReceiver);
+            if (_objHoldReceiver != null)
+            {
+                EnvironmentManager.Instance.UnRegisterReceiver(_objHoldReceiver);
+            }
             Window.Close();
             _objCamera.Close();
             _objEventServer.Close();

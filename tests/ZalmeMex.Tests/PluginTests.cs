@@ -74,6 +74,16 @@ namespace ZalmeMex.Tests
                 Assert.Empty(host.Nodes("CameraTreeView"));
                 host.Click("SelectCameraBtn");
                 Assert.Equal(3, host.Nodes("SelectCameraTreeView").Length);
+
+                // Typed text filters; opening the list again shows every camera
+                Host.Get<TextBox>(host.SidePanel, "SearchTextBox").Text = "Sou";
+                Assert.Equal(new[] { "South" }, host.Nodes("SelectCameraTreeView"));
+                host.Click("SelectCameraBtn");
+                host.Click("SelectCameraBtn");
+                Assert.Equal(3, host.Nodes("SelectCameraTreeView").Length);
+
+                host.SidePanel.Dispose();
+                Assert.True(Host.Get<TreeView>(host.SidePanel, "CameraTreeView").IsDisposed);
             }
         }
 
@@ -140,6 +150,9 @@ namespace ZalmeMex.Tests
         {
             using (Host host = new Host(_szTwoCameras, DateTime.Now))
             {
+                // Closed and started again, the plug-in still takes each response once
+                host.Definition.Close();
+                host.Definition.Init();
                 ChatClient.GetInstance().OnClickSend(new ChatData { szIp = "127.0.0.1", szData = "in 3", szType = "PeopleCounting_Response" });
                 ChatClient.GetInstance().OnClickSend(new ChatData { szIp = "127.0.0.1", szData = "count?", szType = "PeopleCounting_Request" });
 

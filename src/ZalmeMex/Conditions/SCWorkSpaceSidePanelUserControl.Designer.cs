@@ -9,6 +9,11 @@ namespace ZalmeMex.Conditions
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #region 组件设计器生成的代码

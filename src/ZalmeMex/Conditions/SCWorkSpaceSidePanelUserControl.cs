@@ -57,13 +57,16 @@ namespace ZalmeMex.Conditions
 
         /// <summary>
         /// Per-camera result holder. iIndex is the camera's position in the selection, and
-        /// isReceiveDataFinish turns true after that camera's last page.
+        /// isReceiveDataFinish turns true after that camera's last page. It travels as the
+        /// requests' SyncObject, so a reply finds its camera, its search and its search token.
         /// </summary>
         public class DataMap
         {
             public int iIndex = 0;
             public bool isReceiveDataFinish = false;
             public List<PeopleCountingData> lstPeopleCountingData = null;
+            public Item cameraItem = null;
+            public int iSearchToken = 0;
         }
 
         /// <summary>
@@ -83,12 +86,6 @@ namespace ZalmeMex.Conditions
         /// When true, a regional final page restarts the search once instead of finishing.
         /// </summary>
         private bool _isNeedSearchAgain { get; set; }
-
-        /// <summary>
-        /// Token from the most recent search-start reply. It is reused for all continuation
-        /// requests.
-        /// </summary>
-        private int _searchToken;
 
         /// <summary>
         /// 已经初始化过状态标志，避免其他页面初始化已经被初始化过的用户控件。
@@ -275,12 +272,15 @@ namespace ZalmeMex.Conditions
 
                 axisXTitle = startDateTimePicker.Value.ToString("yyyy/MM/dd HH:mm") + "-" + endDateTimePicker.Value.ToString("yyyy/MM/dd HH:mm");
 
+                // The series keep one set of buckets, made anew for each camera of each search.
+                peopleGreater0List.Clear();
+                peopleGreaterLimitList.Clear();
+
                 // Each hour from the start hour to the end hour gets a bucket, both ends included.
-                // Start 09:40 and end 11:10 give TotalHours 1.5, which truncates to 1, so i runs
-                // 0..1 and yields keys "05/01 09:00" and "05/01 10:00". Keys use "MM/dd HH:mm" and
-                // must match the strings the receiver builds from ToLocalTime, or the lookup finds
-                // nothing.
-                for (int i = 0; i <= (int)((endDateTimePicker.Value - startDateTimePicker.Value).TotalHours); i++)
+                // Start 09:40 and end 11:10 are counted from 09:00, so i runs 0..2 and yields keys
+                // "05/01 09:00" to "05/01 11:00". Keys use "MM/dd HH:mm" and must match the
+                // strings the receiver builds from ToLocalTime, or the lookup finds nothing.
+                for (int i = 0; i <= (int)((endDateTimePicker.Value - startDateTimePicker.Value.Date.AddHours(startDateTimePicker.Value.Hour)).TotalHours); i++)
                 {
                     peopleGreater0List.Add(new KeyValuePair<string, int>(new DateTime(startDateTimePicker.Value.Year, startDateTimePicker.Value.Month, startDateTimePicker.Value.Day, startDateTimePicker.Value.Hour, 0, 0).AddHours(i).ToString("MM/dd HH:mm"), 0));
                     peopleGreaterLimitList.Add(new KeyValuePair<string, int>(new DateTime(startDateTimePicker.Value.Year, startDateTimePicker.Value.Month, startDateTimePicker.Value.Day, startDateTimePicker.Value.Hour, 0, 0).AddHours(i).ToString("MM/dd HH:mm"), 0));
@@ -300,6 +300,9 @@ namespace ZalmeMex.Conditions
 
                 axisXTitle = startDateTimePicker.Value.ToString("yyyy/MM/dd") + "-" + endDateTimePicker.Value.ToString("yyyy/MM/dd");
 
+                peopleGreater0List.Clear();
+                peopleGreaterLimitList.Clear();
+
                 // One bucket per calendar offset from the start, both ends included. Start 05/01
                 // 10:00 and end 05/03 09:00 give Days 1, so the buckets are "05/01" and "05/02".
                 // The key keeps no year, so the same month and day in two years would collide.
@@ -314,10 +317,11 @@ namespace ZalmeMex.Conditions
 
         public void SendGetPeopleCountingRequest()
         {
-            // Earlier results are dropped so that indexes line up with the current selection. The
-            // peopleIn/Out and Greater lists are not cleared here and keep growing across
-            // searches.
+            // Earlier results and points are dropped so that indexes line up with the current
+            // selection.
             this._lstAllCameraPeopleCountingData.Clear();
+            peopleInList.Clear();
+            peopleOutList.Clear();
             UpdateConditionsParam();
             // One DataMap is made per selected camera, in list order, and each request is sent
             // before the next camera is prepared. A reply could therefore arrive while later
@@ -330,6 +334,7 @@ namespace ZalmeMex.Conditions
 
                 DataMap dataMap = new DataMap();
                 dataMap.iIndex = i;
+                dataMap.cameraItem = item;
                 dataMap.lstPeopleCountingData = new List<PeopleCountingData>();
 
                 InitLstAllCameraPeopleCountingData(dataMap.lstPeopleCountingData);
@@ -365,13 +370,13 @@ namespace ZalmeMex.Conditions
                     item.Properties.TryGetValue("Channel", out channelStr);
 
                     // The channel comes from the item's "Channel" property. If the property is
-                    // missing, channelStr is null and Parse throws, so Parameter stays unset while
-                    // the command is still sent below.
+                    // missing, channelStr is null and Parse throws; the catch below logs it and
+                    // sends nothing to this camera.
                     searchPeopleMsg.Body.SearchPeopleCount.channel = (byte)Int32.Parse(channelStr);
 
                     // Non-digits are stripped from the stay-time text, so "30S" becomes "30". The
                     // byte cast wraps anything above 255; for example, 300 becomes 44. Text with
-                    // no digits makes Int32.Parse throw, and the empty catch swallows it.
+                    // no digits makes Int32.Parse throw, which the catch logs.
                     var timeNumber = System.Text.RegularExpressions.Regex.Replace(residenceTimeCbx.Text, @"[^0-9]+", "");
                     searchPeopleMsg.Body.SearchPeopleCount.MinStayTime = (byte)Int32.Parse(timeNumber);
 
@@ -379,12 +384,14 @@ namespace ZalmeMex.Conditions
                 }
                 catch(Exception ex)
                 { 
+                    EnvironmentManager.Instance.Log("ZalmeMex", true, "SCWorkSpaceSidePanelUserControl SendGetPeopleCountingRequest()", "No search sent to " + item.Name + ": " + ex.Message, ex);
+                    continue;
                 }
                 
                 driverCommandData.Command = "POST:" + GetPeopleCountingDataURL;
-                // The camera item travels as SyncObject so that DeviceResponseReceiver can tell
-                // which camera a reply belongs to.
-                driverCommandData.SyncObject = item;   //硬件通道FQID，同步对象   
+                // The camera's DataMap travels as SyncObject so that DeviceResponseReceiver can
+                // tell which camera and which search a reply belongs to.
+                driverCommandData.SyncObject = dataMap;   //硬件通道FQID，同步对象   
                 // item?.FQID guards the first argument only; the second argument dereferences item
                 // directly.
                 EnvironmentManager.Instance.SendMessage(new Message("Control.DriverCommand", driverCommandData), item?.FQID, item.FQID);
@@ -399,7 +406,10 @@ namespace ZalmeMex.Conditions
                 return null;
             }
 
-            Item cameraItem = driverResponseData.SyncObject as Item;
+            // A reply to an earlier search carries a DataMap that is no longer in the list, and
+            // is dropped.
+            DataMap dataMap = driverResponseData.SyncObject as DataMap;
+            Item cameraItem = dataMap != null && _lstAllCameraPeopleCountingData.Contains(dataMap) ? dataMap.cameraItem : null;
 
             // The index is the camera's position in lstSelectedCamera. DataMap entries are added
             // in that same order, so it also indexes _lstAllCameraPeopleCountingData.
@@ -417,9 +427,8 @@ namespace ZalmeMex.Conditions
                         = DHPeopleCounting.DeviceMessageXML.DeserializeXml(driverResponseData.Response, typeof(DHPeopleCounting.DeviceMessageXML.GetPeopleCountRecvMsg.RecvTokenMsg.Envelope))
                         as DHPeopleCounting.DeviceMessageXML.GetPeopleCountRecvMsg.RecvTokenMsg.Envelope;
 
-                    // The token is stored in one field for all cameras. Every later continuation
-                    // request, from any camera, sends whichever token was stored last.
-                    _searchToken = respobseSearchPeopleMsg.Body.SearchPeopleCountResponse.SearchToken;
+                    // Each camera keeps its own token, which its continuation requests send.
+                    dataMap.iSearchToken = respobseSearchPeopleMsg.Body.SearchPeopleCountResponse.SearchToken;
 
                     var tokenMsg = new DHPeopleCounting.DeviceMessageXML.GetPeopleCountSendMsg.GetPeopleCountContinue.Envelope
                     {
@@ -428,11 +437,11 @@ namespace ZalmeMex.Conditions
                             GetPeopleCountResult = new DHPeopleCounting.DeviceMessageXML.GetPeopleCountSendMsg.GetPeopleCountContinue.GetPeopleCountResult()
                         }
                     };
-                    tokenMsg.Body.GetPeopleCountResult.SearchToken = _searchToken;
+                    tokenMsg.Body.GetPeopleCountResult.SearchToken = dataMap.iSearchToken;
                     var tokenDriverCommandData = new DriverCommandData();
                     tokenDriverCommandData.Command = "POST:" + GetPeopleCountingDataURL;
                     tokenDriverCommandData.Parameter = DHPeopleCounting.DeviceMessageXML.SerializeXml(tokenMsg);
-                    tokenDriverCommandData.SyncObject = cameraItem;
+                    tokenDriverCommandData.SyncObject = dataMap;
                     EnvironmentManager.Instance.SendMessage(new VideoOS.Platform.Messaging.Message("Control.DriverCommand", tokenDriverCommandData), cameraItem?.FQID);
                     return null;
                 }
@@ -466,9 +475,9 @@ namespace ZalmeMex.Conditions
                                     peopleOutList.Add(new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"), dataPoint.OutsideSubtotal));
 
                                     // FirstOrDefault returns null when the device reports a time
-                                    // with no bucket. The next line would then throw, and the
-                                    // outer catch drops the rest of this reply.
+                                    // with no bucket, and that point is skipped.
                                     var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"))).FirstOrDefault();
+                                    if (temp == null) continue;
                                     temp.iEnter = dataPoint.InsideSubtotal;
                                     temp.iExit = dataPoint.OutsideSubtotal;
                                 }
@@ -478,6 +487,7 @@ namespace ZalmeMex.Conditions
                                     peopleOutList.Add(new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"), dataPoint.OutsideSubtotal));
 
                                     var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))).FirstOrDefault();
+                                    if (temp == null) continue;
                                     temp.iEnter = dataPoint.InsideSubtotal;
                                     temp.iExit = dataPoint.OutsideSubtotal;
                                 }
@@ -516,7 +526,8 @@ namespace ZalmeMex.Conditions
                                 {
                                     if ((string)ReportTypeComboBox.SelectedItem == DailyReport)
                                     {
-                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.First(p => p.Key.Contains(dataPoint.DateTime.ToLocalTime().Hour.ToString() + ":")));
+                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.FirstOrDefault(p => p.Key == dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm")));
+                                        if (listindex < 0) continue;
                                         peopleGreaterLimitList.RemoveAt(listindex);
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"), dataPoint.OutsideSubtotal));
 
@@ -528,7 +539,8 @@ namespace ZalmeMex.Conditions
                                     }
                                     else if ((string)ReportTypeComboBox.SelectedItem == MonthlyReport)
                                     {
-                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.First(p => p.Key.Contains(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))));
+                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.FirstOrDefault(p => p.Key.Contains(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))));
+                                        if (listindex < 0) continue;
                                         peopleGreaterLimitList.RemoveAt(listindex);
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"), dataPoint.OutsideSubtotal));
 
@@ -546,21 +558,21 @@ namespace ZalmeMex.Conditions
                                 GetPeopleCountResult = new DHPeopleCounting.DeviceMessageXML.GetPeopleCountSendMsg.GetPeopleCountContinue.GetPeopleCountResult()
                             }
                         };
-                        tokenMsg.Body.GetPeopleCountResult.SearchToken = _searchToken;
+                        tokenMsg.Body.GetPeopleCountResult.SearchToken = dataMap.iSearchToken;
                         var tokenDriverCommandData = new DriverCommandData();
                         tokenDriverCommandData.Command = "POST:" + GetPeopleCountingDataURL;
                         tokenDriverCommandData.Parameter = DHPeopleCounting.DeviceMessageXML.SerializeXml(tokenMsg);
-                        tokenDriverCommandData.SyncObject = cameraItem;
+                        tokenDriverCommandData.SyncObject = dataMap;
                         EnvironmentManager.Instance.SendMessage(new VideoOS.Platform.Messaging.Message("Control.DriverCommand", tokenDriverCommandData), cameraItem?.FQID);
                         return null;
                     }
                     else
                     {
-                        // A final page with no results returns early. The camera is then never
-                        // marked finished, so no summary message is sent.
+                        // A final page with no results has no points to merge, but still marks the
+                        // camera finished below.
                         if (respobseGetPeopleMsg.Body.GetPeopleCountResultResponse.ResultList == null || respobseGetPeopleMsg.Body.GetPeopleCountResultResponse.ResultList.Length < 1)
                         {
-                            return null;
+                            respobseGetPeopleMsg.Body.GetPeopleCountResultResponse.ResultList = new DHPeopleCounting.DeviceMessageXML.GetPeopleCountRecvMsg.RecvPeopleListMsg.PeopleCountPoint[0];
                         }
                         foreach (var dataPoint in respobseGetPeopleMsg.Body.GetPeopleCountResultResponse.ResultList)
                         {
@@ -572,6 +584,7 @@ namespace ZalmeMex.Conditions
                                     peopleOutList.Add(new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"), dataPoint.OutsideSubtotal));
 
                                     var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"))).FirstOrDefault();
+                                    if (temp == null) continue;
                                     temp.iEnter = dataPoint.InsideSubtotal;
                                     temp.iExit = dataPoint.OutsideSubtotal;
 
@@ -582,6 +595,7 @@ namespace ZalmeMex.Conditions
                                     peopleOutList.Add(new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"), dataPoint.OutsideSubtotal));
 
                                     var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))).FirstOrDefault();
+                                    if (temp == null) continue;
                                     temp.iEnter = dataPoint.InsideSubtotal;
                                     temp.iExit = dataPoint.OutsideSubtotal;
                                 }
@@ -616,7 +630,8 @@ namespace ZalmeMex.Conditions
                                 {
                                     if ((string)ReportTypeComboBox.SelectedItem == DailyReport)
                                     {
-                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.First(p => p.Key.Contains(dataPoint.DateTime.ToLocalTime().Hour.ToString() + ":")));
+                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.FirstOrDefault(p => p.Key == dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm")));
+                                        if (listindex < 0) continue;
                                         peopleGreaterLimitList.RemoveAt(listindex);
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"), dataPoint.OutsideSubtotal));
                                         var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd HH:mm"))).FirstOrDefault();
@@ -625,7 +640,8 @@ namespace ZalmeMex.Conditions
                                     }
                                     else if ((string)ReportTypeComboBox.SelectedItem == MonthlyReport)
                                     {
-                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.First(p => p.Key.Contains(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))));
+                                        int listindex = peopleGreaterLimitList.IndexOf(peopleGreaterLimitList.FirstOrDefault(p => p.Key.Contains(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))));
+                                        if (listindex < 0) continue;
                                         peopleGreaterLimitList.RemoveAt(listindex);
                                         peopleGreaterLimitList.Insert(listindex, new KeyValuePair<string, int>(dataPoint.DateTime.ToLocalTime().ToString("MM/dd"), dataPoint.OutsideSubtotal));
                                         var temp = _lstAllCameraPeopleCountingData[index].lstPeopleCountingData.Where(c => c.dateTimeStr == (dataPoint.DateTime.ToLocalTime().ToString("MM/dd"))).FirstOrDefault();
@@ -688,7 +704,7 @@ namespace ZalmeMex.Conditions
                                 driverCommandData.Parameter = DeviceMessageXML.SerializeXml(searchPeopleMsg);
 
                                 driverCommandData.Command = "POST:" + GetPeopleCountingDataURL;
-                                driverCommandData.SyncObject = cameraItem;   //硬件通道FQID，同步对象   
+                                driverCommandData.SyncObject = dataMap;   //硬件通道FQID，同步对象   
                                 // The flag is cleared before sending, so the reply to this
                                 // restarted search does not trigger yet another restart.
                                 _isNeedSearchAgain = false;
@@ -713,16 +729,10 @@ namespace ZalmeMex.Conditions
                         // "Searching".
                         _lstAllCameraPeopleCountingData[index].isReceiveDataFinish = true;
 
-                        // The scan stops at the first camera that has not finished. A message
-                        // carrying all cameras' data is sent once for each finished entry that
-                        // comes before it, and once per entry when all have finished.
-                        foreach (var item in _lstAllCameraPeopleCountingData)
+                        // The message carrying all cameras' data is sent once, when every selected
+                        // camera has finished.
+                        if (_lstAllCameraPeopleCountingData.Count == _struConditionsParam.lstSelectedCamera.Count && _lstAllCameraPeopleCountingData.All(item => item.isReceiveDataFinish))
                         {
-                            if (!item.isReceiveDataFinish)
-                            {
-                                break;
-                            }
-
                             PeopleCountingDataAndParams peopleCountingDataAndParams = new PeopleCountingDataAndParams();
                             // The list itself is handed over, not a copy. A later search clears
                             // and refills this same list.
@@ -1029,8 +1039,8 @@ namespace ZalmeMex.Conditions
         /// </summary>
         private void ShowSelectCameraArea()
         {
-            // Resets the placeholder. Setting the text raises TextChanged, which filters the tree
-            // by the placeholder text.
+            // Resets the placeholder. Setting the text raises TextChanged, which reads the
+            // placeholder as no filter.
             SearchTextBox.Text = "Search cameras...";
             SelectCameraPanel.Show();
             _bCameraListAreaState = true;
@@ -1473,7 +1483,7 @@ namespace ZalmeMex.Conditions
                 //所选的摄像头
                 List<Item> lstSelectedItem = GetSelectedCameraItemList();
 
-                String inputText = SearchTextBox.Text;
+                String inputText = "Search cameras..." == SearchTextBox.Text ? "" : SearchTextBox.Text;
                 List<Item> itemList = new List<Item>();
 
                 //获取XProtect的所有摄像头,找到没有添加的摄像头
@@ -1494,8 +1504,7 @@ namespace ZalmeMex.Conditions
                 foreach (Item item in itemList)
                 {
                     // IndexOf with a string argument is culture-sensitive and case-sensitive. An
-                    // empty input returns 0 and matches every camera. The placeholder text also
-                    // filters, since it is not cleared before this point.
+                    // empty input, or the placeholder, returns 0 and matches every camera.
                     int index = item.Name.IndexOf(inputText);
                     if (0 <= index)
                     {//如果在item.Name中找到了模糊字符

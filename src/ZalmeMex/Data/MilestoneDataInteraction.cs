@@ -19,7 +19,7 @@ namespace ZalmeMex.Data
         /// alarm or chat message is handled at a time.
         /// </summary>
         private static object _csLock = new object();
-        private static MilestoneDataInteraction _objInstance = null;
+        private static volatile MilestoneDataInteraction _objInstance = null;
         public delegate object MilestoneAlarmEvent(VideoOS.Platform.Messaging.Message message, FQID dest, FQID source);
         public event MilestoneAlarmEvent MilestoneAlarmNotify;
         /// <summary>
@@ -63,10 +63,11 @@ namespace ZalmeMex.Data
                 {
                     if (_objInstance == null)
                     {
-                        _objInstance = new MilestoneDataInteraction();
-                        // Init runs before the lock is released, so no other thread can get the
+                        MilestoneDataInteraction objInstance = new MilestoneDataInteraction();
+                        // Init runs before the field is set, so no other thread can get the
                         // instance before its alarm and chat handlers are registered.
-                        _objInstance.Init();
+                        objInstance.Init();
+                        _objInstance = objInstance;
                     }
                 }
             }
