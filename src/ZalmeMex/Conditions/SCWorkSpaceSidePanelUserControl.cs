@@ -260,6 +260,10 @@ namespace ZalmeMex.Conditions
 
         public void InitLstAllCameraPeopleCountingData(List<PeopleCountingData> peopleCountingDataLst)
         {
+            // The series keep one set of buckets, made anew for each camera of each search.
+            peopleGreater0List.Clear();
+            peopleGreaterLimitList.Clear();
+
             if ((string)this.ReportTypeComboBox.SelectedItem == DailyReport)
             {
                 TimeSpan MaxDefaultQueryRange = endDateTimePicker.Value - startDateTimePicker.Value;
@@ -271,10 +275,6 @@ namespace ZalmeMex.Conditions
                 }
 
                 axisXTitle = startDateTimePicker.Value.ToString("yyyy/MM/dd HH:mm") + "-" + endDateTimePicker.Value.ToString("yyyy/MM/dd HH:mm");
-
-                // The series keep one set of buckets, made anew for each camera of each search.
-                peopleGreater0List.Clear();
-                peopleGreaterLimitList.Clear();
 
                 // Each hour from the start hour to the end hour gets a bucket, both ends included.
                 // Start 09:40 and end 11:10 are counted from 09:00, so i runs 0..2 and yields keys
@@ -299,9 +299,6 @@ namespace ZalmeMex.Conditions
                 }
 
                 axisXTitle = startDateTimePicker.Value.ToString("yyyy/MM/dd") + "-" + endDateTimePicker.Value.ToString("yyyy/MM/dd");
-
-                peopleGreater0List.Clear();
-                peopleGreaterLimitList.Clear();
 
                 // One bucket per calendar offset from the start, both ends included. Start 05/01
                 // 10:00 and end 05/03 09:00 give Days 1, so the buckets are "05/01" and "05/02".
