@@ -662,10 +662,10 @@ namespace ZalmeMex.Conditions
                         if (respobseGetPeopleMsg.Body.GetPeopleCountResultResponse.RuleType == DHPeopleCounting.DeviceMessageXML.PeopleCountMetadata.RuleTypeRegional)
                         {
                         
-                            var SS = System.Text.RegularExpressions.Regex.Replace(residenceTimeCbx.Text, @"[^0-9]+", "");
+                            var timeNumber = System.Text.RegularExpressions.Regex.Replace(residenceTimeCbx.Text, @"[^0-9]+", "");
                             // The same digit stripping and byte wrap as in the request apply, so
                             // the value reported here matches MinStayTime.
-                            residenceTime = (byte)Int32.Parse(SS);
+                            residenceTime = (byte)Int32.Parse(timeNumber);
 
                             if (_isNeedSearchAgain)//还需要继续搜索（第二次搜索）
                             {
