@@ -167,5 +167,28 @@ namespace ZalmeMex.Tests
                 Assert.Equal(new[] { new string[0] }, host.Table("HistoryListView"));
             }
         }
+
+        [Fact]
+        public void CameraWithoutChannelLastLeavesTheOthersOneReportWithoutItsColumn()
+        {
+            using (Host host = new Host("<Group Name='Lobby'><Camera Name='North' Channel='1'><Record Time='09:10:00' In='4' Out='1' Stay='9'/></Camera>"
+                + "<Camera Name='South' Channel='2'><Record Time='10:05:00' In='6' Out='2' Stay='9'/></Camera>"
+                + "<Camera Name='Nowhere'><Record Time='09:20:00' In='3' Out='1' Stay='9'/></Camera></Group>", _day))
+            {
+                string[][] table = new[] { Row("Time", "North", "South"), Row(Hour(9), "4", "0"), Row(Hour(10), "0", "6") };
+                host.SelectCameras("North", "South", "Nowhere");
+                host.Reports.Clear();
+                host.Search(_day.AddHours(9), _day.AddHours(10));
+                Assert.Equal(table, host.Table("HistoryListView"));
+                Assert.Single(host.Reports);
+
+                // The same when the replies come only after every request is sent
+                host.HoldCommands();
+                host.Search(_day.AddHours(9), _day.AddHours(10));
+                host.AnswerCommands();
+                Assert.Equal(table, host.Table("HistoryListView"));
+                Assert.Single(host.Reports);
+            }
+        }
     }
 }

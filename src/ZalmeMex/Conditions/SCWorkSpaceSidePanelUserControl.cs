@@ -314,15 +314,16 @@ namespace ZalmeMex.Conditions
 
         public void SendGetPeopleCountingRequest()
         {
-            // Earlier results and points are dropped so that indexes line up with the current
-            // selection.
+            // Earlier results and points are dropped so that the list holds only the cameras
+            // this search asks.
             this._lstAllCameraPeopleCountingData.Clear();
             peopleInList.Clear();
             peopleOutList.Clear();
             UpdateConditionsParam();
-            // One DataMap is made per selected camera, in list order, and each request is sent
-            // before the next camera is prepared. A reply could therefore arrive while later
-            // entries are still missing.
+            // One DataMap is made per selected camera that a request can be built for, in list
+            // order. The requests are sent only after the loop, so even a camera that answers at
+            // once finds every asked camera's entry in the list.
+            List<DriverCommandData> lstDriverCommandData = new List<DriverCommandData>();
             for (int i = 0; i < this._struConditionsParam.lstSelectedCamera.Count; i++)
             {
                 DriverCommandData driverCommandData = new DriverCommandData();
@@ -335,8 +336,6 @@ namespace ZalmeMex.Conditions
                 dataMap.lstPeopleCountingData = new List<PeopleCountingData>();
 
                 InitLstAllCameraPeopleCountingData(dataMap.lstPeopleCountingData);
-
-                this._lstAllCameraPeopleCountingData.Add(dataMap);
 
                 DHPeopleCounting.DeviceMessageXML.GetPeopleCountSendMsg.GetPeopleCountStart.Envelope searchPeopleMsg;
 
@@ -389,6 +388,12 @@ namespace ZalmeMex.Conditions
                 // The camera's DataMap travels as SyncObject so that DeviceResponseReceiver can
                 // tell which camera and which search a reply belongs to.
                 driverCommandData.SyncObject = dataMap;   //硬件通道FQID，同步对象   
+                this._lstAllCameraPeopleCountingData.Add(dataMap);
+                lstDriverCommandData.Add(driverCommandData);
+            }
+            foreach (DriverCommandData driverCommandData in lstDriverCommandData)
+            {
+                Item item = ((DataMap)driverCommandData.SyncObject).cameraItem;
                 // item?.FQID guards the first argument only; the second argument dereferences item
                 // directly.
                 EnvironmentManager.Instance.SendMessage(new Message("Control.DriverCommand", driverCommandData), item?.FQID, item.FQID);
@@ -408,9 +413,9 @@ namespace ZalmeMex.Conditions
             DataMap dataMap = driverResponseData.SyncObject as DataMap;
             Item cameraItem = dataMap != null && _lstAllCameraPeopleCountingData.Contains(dataMap) ? dataMap.cameraItem : null;
 
-            // The index is the camera's position in lstSelectedCamera. DataMap entries are added
-            // in that same order, so it also indexes _lstAllCameraPeopleCountingData.
-            int index = cameraItem == null ? -1 : GetIndexByFQID(cameraItem.FQID);
+            // The index is the camera's entry in _lstAllCameraPeopleCountingData, which holds only
+            // the cameras that were asked.
+            int index = cameraItem == null ? -1 : _lstAllCameraPeopleCountingData.IndexOf(dataMap);
 
             if (index == -1 || cameraItem == null) return null;
 
@@ -726,9 +731,9 @@ namespace ZalmeMex.Conditions
                         // "Searching".
                         _lstAllCameraPeopleCountingData[index].isReceiveDataFinish = true;
 
-                        // The message carrying all cameras' data is sent once, when every selected
+                        // The message carrying all cameras' data is sent once, when every asked
                         // camera has finished.
-                        if (_lstAllCameraPeopleCountingData.Count == _struConditionsParam.lstSelectedCamera.Count && _lstAllCameraPeopleCountingData.All(item => item.isReceiveDataFinish))
+                        if (_lstAllCameraPeopleCountingData.All(item => item.isReceiveDataFinish))
                         {
                             PeopleCountingDataAndParams peopleCountingDataAndParams = new PeopleCountingDataAndParams();
                             // The list itself is handed over, not a copy. A later search clears
