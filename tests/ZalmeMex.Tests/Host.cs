@@ -47,6 +47,9 @@ namespace ZalmeMex.Tests
             _objCamera = new CameraStandIn(site);
             _objEventServer = new EventServerStandIn(site);
             Window = new HostWindow(Definition);
+            // At the screen's corner, where each test's window is whole on screen
+            Window.StartPosition = FormStartPosition.Manual;
+            Window.Location = Point.Empty;
             Window.Show();
             _objReportReceiver = EnvironmentManager.Instance.RegisterReceiver((message, dest, source) =>
             {
