@@ -408,14 +408,12 @@ namespace ZalmeMex.Conditions
                 return null;
             }
 
-            // A reply to an earlier search carries a DataMap that is no longer in the list, and
-            // is dropped.
-            DataMap dataMap = driverResponseData.SyncObject as DataMap;
-            Item cameraItem = dataMap != null && _lstAllCameraPeopleCountingData.Contains(dataMap) ? dataMap.cameraItem : null;
-
             // The index is the camera's entry in _lstAllCameraPeopleCountingData, which holds only
-            // the cameras that were asked.
-            int index = cameraItem == null ? -1 : _lstAllCameraPeopleCountingData.IndexOf(dataMap);
+            // the cameras this search asked. A reply to an earlier search carries a DataMap that
+            // is no longer in the list, and is dropped.
+            DataMap dataMap = driverResponseData.SyncObject as DataMap;
+            int index = _lstAllCameraPeopleCountingData.IndexOf(dataMap);
+            Item cameraItem = index == -1 ? null : dataMap.cameraItem;
 
             if (index == -1 || cameraItem == null) return null;
 
